@@ -332,9 +332,9 @@ public class AdState
     /// <summary>
     /// 广告正在加载中
     /// </summary>
-    public bool isLoading { get; set; }
+    public bool isLoading;
     /// <summary>
     /// 广告已经就绪，可以显示
     /// </summary>
-    public bool isReady { get; set; }
+    public bool isReady;
 }

@@ -116,6 +116,11 @@ namespace Game
                         sEvent_NetMessageData m_currentNetMessage = _tempNetMessageDataQueue.Dequeue();
                         LuaByteBuffer luaBuffer = new LuaByteBuffer(m_currentNetMessage._eventData);
                         Singleton<LuaManager>.Instance().ListenToNetMessage(m_currentNetMessage._packetLen, m_currentNetMessage._packetHeadLen, luaBuffer);
+                        Callback_NetMessage_Handle handle;
+                        if (_netMessage_EventList.TryGetValue(m_currentNetMessage._protocalID, out handle))
+                        {
+                            handle(m_currentNetMessage);
+                        }
                     }
                 }
             }

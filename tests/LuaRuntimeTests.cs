@@ -82,8 +82,9 @@ namespace Game.Tests
                 local bomb, again = ...
                 assert(rawequal(bomb, again))
                 assert(bomb.m_cuvel == nil)
-                collectgarbage()
             ", bomb, bomb);
+            // Once Lua has collected its userdata, the object reaches Lua as a new one.
+            LuaTest.Run("collectgarbage() collectgarbage()");
             LuaTest.Run("local bomb = ... assert(tostring(bomb) == 'Bomb (Game.BombCurve)')", bomb);
         }
 

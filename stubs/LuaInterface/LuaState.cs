@@ -89,8 +89,9 @@ return h
 
         public void BeginClass(Type type, Type baseType, string name = null)
         {
+            string className = name ?? type.Name;
             PushHelper("newclass");
-            lua.PushString(type.Namespace == null ? name ?? type.Name : type.Namespace + "." + (name ?? type.Name));
+            lua.PushString(type.Namespace == null ? className : type.Namespace + "." + className);
             int baseClass;
             if (baseType != null && classes.TryGetValue(baseType, out baseClass))
             {

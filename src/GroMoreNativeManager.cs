@@ -138,6 +138,7 @@ public class GroMoreNativeManager : Singleton<GroMoreNativeManager>
         if (currentNativeAd != null)
         {
             currentNativeAd.Dispose();
+            currentNativeAd = null;
         }
     }
 
@@ -250,8 +251,8 @@ public class GroMoreNativeManager : Singleton<GroMoreNativeManager>
             if (example.m_onAdDismiss != null)
             {
                 example.m_onAdDismiss(example.unionId);
-                example.cleanView(); //原生广告模板方，需要在该回调里移除广告view,释放资源
             }
+            example.cleanView(); //原生广告模板方，需要在该回调里移除广告view,释放资源
         }
 
         /// <summary>

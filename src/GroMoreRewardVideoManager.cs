@@ -327,6 +327,7 @@ public class GroMoreRewardVideoManager : Singleton<GroMoreRewardVideoManager>
 /// Load state of the rewarded video. LoadRewardAd sets isLoading, and only the cache callback sets
 /// isReady. Both false means idle.
 /// </summary>
+[Serializable]
 public class AdState
 {
     /// <summary>

@@ -27,7 +27,10 @@ namespace Game
         protected override void Cleanup()
         {
             _netMessage_EventList.Clear();
-            _netMessageDataQueue.Clear();
+            lock (_netMessageDataQueue)
+            {
+                _netMessageDataQueue.Clear();
+            }
         }
 
         public void Startup()
@@ -46,7 +49,10 @@ namespace Game
         {
             _netNewResult = 0;
             _netExcResult = 0;
-            _netMessageDataQueue.Clear();
+            lock (_netMessageDataQueue)
+            {
+                _netMessageDataQueue.Clear();
+            }
         }
 
         protected void NetCallBack(int code, string msg)
